@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class unloadblocks : MonoBehaviour
+{
+    public static int a;
+}

@@ -11,6 +11,7 @@ public class LevelScene
     public readonly GamePoint game;
     public readonly RCC_CarControllerV3 controller;
     public readonly camerasc view;
+    public readonly GameObject[] hidden;
     readonly List<GameObject> inside = new List<GameObject>();
 
     /// <summary>
@@ -26,12 +27,13 @@ public class LevelScene
         view = Engine.Create("camera", typeof(camerasc)).GetComponent<camerasc>();
 
         // What GamePoint only shows later starts hidden, as in the level's scene.
-        foreach (var later in new[] { game.newrock1, game.parkingloading, game.ridbtn[0], game.cranebtn,
+        hidden = new[] { game.newrock1, game.parkingloading, game.ridbtn[0], game.cranebtn,
             game.cranepanel, game.crandumm, game.doorbtn, game.water, game.paint, game.clay, game.clay1,
             game.clay3, game.clay4, game.roller, game.rollercam, game.tractor, game.tractorcam,
             game.dummy18lvl1, game.dummy18lvl2, game.lvl18cubes[1], game.lvl18cubes[2], game.towerkrn1,
             game.krncam, game.dummytruck, game.cranecontrol, game.tryBtn, game.nextBtn, game.imageFailed,
-            game.imageComplete, view.cameras[1], view.cameras[2] })
+            game.imageComplete, view.cameras[1], view.cameras[2] };
+        foreach (var later in hidden)
             later.SetActive(false);
         game.EndCanvas.enabled = false;
         Engine.Begin();

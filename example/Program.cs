@@ -40,8 +40,9 @@ while ((line = Console.ReadLine()) != null)
             default: Console.WriteLine($"unknown command '{words[0]}'; {commands}"); break;
         }
     var now = Look();
+    // An object new to the output is compared with how the scene laid it out.
     foreach (var (key, state) in now)
-        if ((seen.TryGetValue(key, out var before) ? before : "on") != state)
+        if ((seen.TryGetValue(key, out var before) ? before : Array.Exists(scene.hidden, o => o.name == key) ? "off" : "on") != state)
             Console.WriteLine($"  {key}: {state}");
     seen = now;
 }

@@ -7,7 +7,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-const string commands = "commands: level N, speed V, enter TAG, exit TAG, hit TAG, wait S, press NAME";
+const string commands = "commands: level N, speed V, enter TAG, exit TAG, hit TAG, wait S, press NAME, truck";
 LevelScene scene = null;
 int level = 0;
 var seen = Look();
@@ -33,6 +33,7 @@ while ((line = Console.ReadLine()) != null)
             case "hit" when arg != "": scene.Hit(arg); break;
             case "wait" when isNumber: scene.Wait(number); break;
             case "press" when button != null: button.Invoke(scene.game, null); break;
+            case "truck": scene.car.SetActive(true); break;
             case "level" or "speed" or "wait": Console.WriteLine($"{words[0]} needs a number; {commands}"); break;
             case "enter" or "hit": Console.WriteLine($"{words[0]} needs a tag; {commands}"); break;
             case "exit": Console.WriteLine($"the car is in no zone tagged '{arg}'; {commands}"); break;

@@ -668,9 +668,8 @@ public class GamePoint : MonoBehaviour
     }
 
     /// <summary>
-    /// Scores and saves a finished level. Stars: timer above 30 gives 3, timer between 15 and 30
-    /// gives 2, and exactly 0 gives 1. Any other value keeps the previous StarNumber. Example: 42.7
-    /// s left gives 3 stars, 20 s gives 2.
+    /// Scores and saves a finished level. Stars: timer from 30 up gives 3, timer from 15 to below 30
+    /// gives 2, and below 15 gives 1. Example: 42.7 s left gives 3 stars, 20 s gives 2.
     /// </summary>
     public void EndCanWin()
     {
@@ -678,16 +677,16 @@ public class GamePoint : MonoBehaviour
 
         print("sfsdfsdfsdfsdfsdfsdfsdfsdfsdfsdfsdfsd");
 
-        if (timer > 30)
+        if (timer >= 30)
         {
             StarNumber = 3;
         }
-        if (timer > 15 && timer < 30)
+        if (timer >= 15 && timer < 30)
         {
             StarNumber = 2;
         }
 
-        if (timer == 0)
+        if (timer < 15)
         {
             StarNumber = 1;
         }
@@ -1028,7 +1027,7 @@ public class GamePoint : MonoBehaviour
 
         else if (other.gameObject.tag == "sand")
         {
-            if (crane = true)
+            if (crane == true)
             {
                 clay.SetActive(true);
                 crane1 = true;
@@ -1037,7 +1036,7 @@ public class GamePoint : MonoBehaviour
 
         else if (other.gameObject.tag == "sand1")
         {
-            if (crane = true)
+            if (crane == true)
             {
                 clay1.SetActive(true);
                 crane1 = true;
@@ -1046,7 +1045,7 @@ public class GamePoint : MonoBehaviour
 
         else if (other.gameObject.tag == "sand2")
         {
-            if (crane = true)
+            if (crane == true)
             {
                 clay3.SetActive(true);
                 crane1 = true;
@@ -1054,7 +1053,7 @@ public class GamePoint : MonoBehaviour
         }
         else if (other.gameObject.tag == "sand3")
         {
-            if (crane = true)
+            if (crane == true)
             {
                 clay4.SetActive(true);
                 crane1 = true;
@@ -1295,12 +1294,13 @@ public class GamePoint : MonoBehaviour
     }
 
     /// <summary>
-    /// Restarts the current attempt on a reward. It unfreezes time, restores a 300 s timer and 3
-    /// lives, and shows all stars again. The Ads flag is not reset.
+    /// Restarts the current attempt on a reward. It unfreezes time, turns the sound back on, restores
+    /// a 300 s timer and 3 lives, and shows all stars again. The Ads flag is not reset.
     /// </summary>
     public void reward12()
     {
         Time.timeScale = 1;
+        AudioListener.volume = 1;
         EndCanvas.enabled = false;
         timer = 300;
 

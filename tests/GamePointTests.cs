@@ -167,6 +167,7 @@ public class GamePointTests
     [Theory]
     [InlineData(10, 3)]
     [InlineData(280, 2)]
+    [InlineData(290, 1)]
     public void ScoringSavesStarsFromTimeLeftAndOpensNextLevel(float played, int stars)
     {
         PlayerPrefs.SetInt("L2Star", 0);
@@ -334,6 +335,11 @@ public class GamePointTests
             scene.Enter(off);
             Assert.False(thing.activeSelf);
         }
+        scene.Enter("sand");
+        Assert.False(game.clay.activeSelf); // no clay before the crane was used
+        Assert.False(game.crane);
+        game.cranebtn123();
+        scene.car.SetActive(true); // the crane's controls hand back to the truck
         foreach (var (sand, clay) in new[] { ("sand", game.clay), ("sand1", game.clay1), ("sand2", game.clay3), ("sand3", game.clay4) })
         {
             game.crane1 = false;

@@ -23,7 +23,7 @@ public class GamePoint : MonoBehaviour
     int minutes;
     int seconds;
 
-    bool shaomao;
+    bool rendererHidden;
 
     public bool TimerBool;
     float timeincr;
@@ -896,20 +896,20 @@ public class GamePoint : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call switches the renderer between hidden and shown, using shaomao as the current
+    /// Each call switches the renderer between hidden and shown, using rendererHidden as the current
     /// state.
     /// </summary>
     void showGogo()
     {
-        if (!shaomao)
+        if (!rendererHidden)
         {
             rendering.enabled = false;
-            shaomao = true;
+            rendererHidden = true;
         }
         else
         {
             rendering.enabled = true;
-            shaomao = false;
+            rendererHidden = false;
         }
     }
 

@@ -1007,22 +1007,22 @@ public class GamePoint : MonoBehaviour
 
         else if (other.gameObject.tag == "water")
         {
-            water.gameObject.SetActive(true);
+            water.SetActive(true);
         }
 
         else if (other.gameObject.tag == "wateroff")
         {
-            water.gameObject.SetActive(false);
+            water.SetActive(false);
         }
 
         else if (other.gameObject.tag == "paint")
         {
-            paint.gameObject.SetActive(true);
+            paint.SetActive(true);
         }
 
         else if (other.gameObject.tag == "paintoff")
         {
-            paint.gameObject.SetActive(false);
+            paint.SetActive(false);
         }
 
         else if (other.gameObject.tag == "sand")
